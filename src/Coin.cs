@@ -49,7 +49,6 @@ public class Coin : MonoBehaviour
             SoundFX.playCoin = true;
             coinSound.Play();
 
-            Eventos.coins +=1;
             gameObject.SetActive(false);
 
         }
