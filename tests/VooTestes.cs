@@ -65,7 +65,7 @@ public class VooTestes : Jogo
     [Fact]
     public void Nivel_e_velocidade_sobem_com_a_distancia_ate_o_limite()
     {
-        var gerador = F("espera 0.2", "clica Iniciar", "tecla I");
+        F("espera 0.2", "clica Iniciar", "tecla I");
         Assert.Equal(40, TecoTeco.SpeedPublic);
         Assert.True(AteQue(() => Eventos.level == 2, 30));
         Assert.InRange(Aviao.transform.position.z, 1000, 1050);
