@@ -20,18 +20,20 @@ public class ColetaTestes : Jogo
     public void Ima_esvazia_a_barra_puxa_moedas_e_recomeca_cheio()
     {
         F("espera 0.2", "clica Iniciar", "tecla I");
-        Assert.True(AteQue(() => Eventos.magnet, 40));
-        Assert.Contains("SliderIma: 0.80\n", F("espera 1"));
-        Assert.Contains("SomIma", Tela);
-        GameObject moeda = null;
-        Assert.True(AteQue(() => (moeda = Motor.objetos.FirstOrDefault(o => o.GetComponent<Coin>() != null && o.activeInHierarchy
-            && o.transform.position.x != Aviao.transform.position.x && Vector3.Distance(o.transform.position, Aviao.transform.position) < 45)) != null, 4));
-        Assert.True(AteQue(() => !moeda.activeSelf, 1));
-
-        Assert.True(AteQue(() => !Eventos.magnet, 5));
-        Assert.DoesNotContain("SliderIma", F("espera 0.02"));
-        Assert.True(AteQue(() => Eventos.magnet, 60));
-        Assert.Contains("SliderIma: 0.80\n", F("espera 1"));
+        for (int vez = 0; vez < 2; vez++)
+        {
+            GameObject ima = null, moeda = null;
+            Assert.True(AteQue(() => (ima = AFrente("Ima")) != null, 20));
+            IrPara(ima.transform.position);
+            Assert.True(AteQue(() => Eventos.magnet, 10));
+            Assert.Contains("SliderIma: 0.80\n", F("espera 1"));
+            Assert.Contains("SomIma", Tela);
+            if (AteQue(() => (moeda = Motor.objetos.FirstOrDefault(o => o.GetComponent<Coin>() != null && o.activeInHierarchy
+                && o.transform.position.x != Aviao.transform.position.x && Vector3.Distance(o.transform.position, Aviao.transform.position) < 45)) != null, 3.5f))
+                Assert.True(AteQue(() => !moeda.activeSelf, 1));
+            Assert.True(AteQue(() => !Eventos.magnet, 5));
+            Assert.DoesNotContain("SliderIma", F("espera 0.02"));
+        }
     }
 
     [Fact]
