@@ -66,7 +66,9 @@ public static class Cenas
         prefabs.SetActive(false);
         var fogo = Novo("Fogo", prefabs);
         fogo.AddComponent<Rigidbody>();
+        fogo.AddComponent<Renderer>();
         var explosao = Novo("Explosao", prefabs);
+        explosao.AddComponent<Renderer>();
 
         var missil = Solido(Novo("Missil", prefabs, tag: "Missil"), 1, 1, 3);
         var m = missil.AddComponent<Missil>();

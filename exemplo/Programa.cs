@@ -48,7 +48,7 @@ public static class Programa
                 for (int i = 0; i < Math.Round(a / 0.02) && !encerrado; i++) Motor.Quadro();
                 break;
             case "clica" when p.Length > 1:
-                var botao = Motor.objetos.Where(o => o.name == p[1] && o.activeInHierarchy).Select(o => o.GetComponent<Button>()).FirstOrDefault(x => x != null);
+                var botao = Motor.objetos.Where(o => o.name == p[1] && NaTela(o)).Select(o => o.GetComponent<Button>()).FirstOrDefault();
                 if (botao == null) return p[1] + " não está na tela.";
                 botao.onClick();
                 Motor.Quadro();
@@ -76,7 +76,21 @@ public static class Programa
         return Tela();
     }
 
-    /// <summary>The time, the texts and sliders, the buttons on screen, the plane, the sounds and the ads.</summary>
+    /// <summary>Whether o or one of its parents passes the test.</summary>
+    static bool Acima(GameObject o, Func<GameObject, bool> teste)
+    {
+        for (var t = o.transform; t; t = t.parent) if (teste(t.gameObject)) return true;
+        return false;
+    }
+
+    /// <summary>An active button; under an Animator only while EventAnimations holds the menu IN.</summary>
+    static bool NaTela(GameObject o) => o.activeInHierarchy && o.GetComponent<Button>() != null
+        && (EventAnimations.showMenu || !Acima(o, x => x.GetComponent<Animator>() != null));
+
+    /// <summary>
+    /// The time, the texts and sliders, the buttons on screen, the plane and the cloned models ahead
+    /// of it within the camera's far distance, the sky, the sounds and the ads.
+    /// </summary>
     public static string Tela()
     {
         var tela = new StringBuilder(FormattableString.Invariant($"== {Time.time:F2} s ==\n"));
@@ -86,9 +100,18 @@ public static class Programa
             if (o.GetComponent<Text>() is Text t) tela.AppendLine($"{o.name}: {t.text}");
             if (o.GetComponent<Slider>() is Slider s) tela.AppendLine(FormattableString.Invariant($"{o.name}: {s.value:F2}"));
         }
-        tela.AppendLine("Botões: " + string.Join(", ", ativos.Where(o => o.GetComponent<Button>() != null).Select(o => o.name)));
+        tela.AppendLine("Botões: " + string.Join(", ", ativos.Where(NaTela).Select(o => o.name)));
         var aviao = GameObject.FindWithTag("Aviao");
-        if (aviao) tela.AppendLine("Avião: " + aviao.transform.position);
+        if (aviao)
+        {
+            float z = aviao.transform.position.z, longe = z + Camera.main.farClipPlane;
+            tela.AppendLine("Avião: " + aviao.transform.position);
+            tela.AppendLine("À frente: " + string.Join(", ", ativos
+                .Where(o => o.GetComponent<Renderer>() != null && Acima(o, x => x.name.EndsWith("(Clone)")))
+                .Where(o => o.transform.position.z > z && o.transform.position.z <= longe).OrderBy(o => o.transform.position.z)
+                .Take(10).Select(o => o.name.Replace("(Clone)", "") + " " + o.transform.position)));
+        }
+        if (RenderSettings.skybox) tela.AppendLine("Céu: " + RenderSettings.skybox.name);
         tela.AppendLine("Sons: " + string.Join(", ", ativos.Where(o => o.GetComponent<AudioSource>()?.isPlaying == true).Select(o => o.name).Distinct()));
         if (MobileAds.exibidos.Count > 0) tela.AppendLine("Anúncios: " + string.Join(", ", MobileAds.exibidos));
         MobileAds.exibidos.Clear();
