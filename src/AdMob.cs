@@ -41,6 +41,8 @@ public class AdMob : MonoBehaviour {
 
     private void RequestInterstitial() {
         string adUnitId = "ca-app-pub-0000000000000000/0000000000";
+        // The interstitial closed or left by the last scene is destroyed before a new one is built.
+        interstitial?.Destroy();
         interstitial = new InterstitialAd(adUnitId);
         interstitial.OnAdClosed += HandleOnAdClosed;
         AdRequest request = new AdRequest.Builder().Build();
@@ -120,12 +122,21 @@ public class AdMob : MonoBehaviour {
     {
         Eventos.totalCoins = PlayerPrefs.GetInt("Moedas");
         coinsTextoMenu.text = Eventos.totalCoins.ToString();
-        // Also cleared on close, so Update does not reopen the coin video on the next frame after
-        // an unrewarded close.
+        // Also cleared on close, so Update does not reopen the coin or continue video on the next
+        // frame after an unrewarded close.
         ganharMoedasvideo = false;
+        ressucitar = false;
 
         // Loads the next video so ShowVideo has one ready.
         this.RequestRewaerdVideo();
+    }
+
+
+    // The rewarded ad object is shared and outlives the scene, so a destroyed AdMob leaves it.
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        RewardBasedVideoAd.Instance.OnAdClosed -= HandleRewardBasedVideoClosed;
     }
 
 

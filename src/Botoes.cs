@@ -116,9 +116,9 @@ public class Botoes : MonoBehaviour
                         videosIndisponivel.SetActive(true);
                     }
 
-                    // The coin option is shown as unavailable unless more than 1000 coins are
+                    // The coin option is shown as unavailable unless at least 1000 coins are
                     // saved.
-                    if (PlayerPrefs.GetInt("Moedas") <= 1000)
+                    if (PlayerPrefs.GetInt("Moedas") < 1000)
                     {
                         interstitialIndisponivel.SetActive(true);
                     }

@@ -12,6 +12,6 @@ public class FaceToCamera : MonoBehaviour
 
     void Update()
     {
-        transform.LookAt(-faceToCamera.transform.position);
+        transform.LookAt(faceToCamera.transform.position);
     }
 }

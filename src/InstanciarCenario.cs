@@ -59,7 +59,7 @@ public class InstanciarCenario : MonoBehaviour
         InstanciandoCenario();
     }
 
-    private void FixedUpdate()
+    private void Update()
     {
         if(Input.GetKeyDown(KeyCode.Alpha0))
         {

@@ -72,9 +72,9 @@ public class ObjectGeneratorMenuOtimizado : MonoBehaviour
 
         yield return new WaitForSeconds(intervaloTempo);
 
-        // The pool is rebuilt only while its length is below quantidadeMaxima. Each rebuild
-        // replaces the array, so objects from an earlier array are no longer reactivated here.
-        if(objetosInstanciados.Length < quantidadeMaxima)
+        // The pool is built only while its length is below quantidade. A rebuild would replace the
+        // array, so objects from an earlier array would no longer be reactivated here.
+        if(objetosInstanciados.Length < quantidade)
         {
             objetosInstanciados = new GameObject[quantidade];
 

@@ -70,10 +70,9 @@ public class ObjectGeneratorOtimizado : MonoBehaviour
 
         yield return new WaitForSeconds(intervaloTempo);
 
-        // The pool is rebuilt only while its length is below quantidadeMaxima. After a rebuild of
-        // quantidade objects, no further rebuild happens when quantidade is at least
-        // quantidadeMaxima.
-        if (objetosInstanciados.Length < quantidadeMaxima)
+        // The pool is built only while its length is below quantidade, so after it is built no
+        // further rebuild happens.
+        if (objetosInstanciados.Length < quantidade)
         {
             objetosInstanciados = new GameObject[quantidade];
 

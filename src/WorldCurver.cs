@@ -13,8 +13,7 @@ using UnityEngine;
     } 
 
      void Update() {  
-      // The slider value is divided by 100 first, so 0.01 reaches every shader's _CurveStrength as
-      // 0.0001.
-      Shader.SetGlobalFloat(m_CurveStrengthID, curveStrength/100.0f);
+      // The slider value reaches every shader's _CurveStrength as it is.
+      Shader.SetGlobalFloat(m_CurveStrengthID, curveStrength);
     }  
   }

@@ -83,6 +83,10 @@ public class ColetaTestes : Jogo
         }
         Assert.NotEqual(antes, onibus.transform.localPosition);
         Assert.NotEqual(Quaternion.identity, placa.transform.rotation);
+        var camera = Camera.main.transform.position;
+        placa = Ativos("Placa")[0];
+        float longe = Vector3.Distance(placa.transform.position, camera);
+        Assert.InRange(Vector3.Distance(placa.transform.position + placa.transform.rotation * Vector3.forward * longe, camera), 0, 2);
 
         GameObject inimigo = null;
         Assert.True(AteQue(() => (inimigo = AFrente("Inimigo", 40)) != null, 30));

@@ -1,4 +1,5 @@
 using System.Linq;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
 
@@ -64,6 +65,14 @@ public class CrashTestes : Jogo
         Bater();
         float z = Eventos.CrashPosition.z;
         Assert.DoesNotContain("VideosIndisponivel", F("espera 3.2"));
+
+        // Closed before the reward: still crashed, and no other video opens by itself.
+        RewardBasedVideoAd.Instance.assistidoAteOFim = false;
+        Assert.Contains("Anúncios: vídeo\n", F("clica TentarNovamenteComRewardVideo"));
+        Assert.DoesNotContain("Anúncios", F("espera 1"));
+        Assert.True(Eventos.crashed);
+        RewardBasedVideoAd.Instance.assistidoAteOFim = true;
+
         Assert.Contains("Anúncios: vídeo\n", F("clica TentarNovamenteComRewardVideo"));
         Assert.False(Eventos.crashed);
         Assert.InRange(Aviao.transform.position.z, z + 30, z + 31);

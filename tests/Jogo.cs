@@ -23,6 +23,7 @@ public abstract class Jogo
         Time.timeScale = 1;
         UnityEngine.Random.InitState(3);
         MobileAds.exibidos.Clear();
+        RewardBasedVideoAd.Instance.assistidoAteOFim = true;
         Programa.Iniciar();
         Carregando = Programa.Executar("espera 0.04");
     }

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class MenuTestes : Jogo
@@ -16,7 +17,9 @@ public class MenuTestes : Jogo
     {
         PlayerPrefs.SetInt("Moedas", 250);
         PlayerPrefs.SetFloat("Distancia", 1.5f);
-        F("espera 3.2");
+        F("espera 0.1");
+        Ativos("GeradorMenu")[0].GetComponent<ObjectGeneratorMenuOtimizado>().quantidadeMaxima = 8;
+        F("espera 3.1");
         Assert.Contains("MoedasMenu: 250\nDistanciaMenu: 1.50 km\n", Tela);
         Assert.Contains("Sons: MusicaMenu\n", Tela);
         Assert.DoesNotContain("Distancia:", Tela);
@@ -24,6 +27,8 @@ public class MenuTestes : Jogo
         Assert.NotEmpty(Ativos("Moeda(Clone)"));
         Assert.NotEmpty(Ativos("Carro(Clone)"));
         Assert.Equal(new Vector3(6, 4, -14).ToString(), Camera.main.transform.position.ToString());
+        F("espera 2");
+        Assert.Equal(4, Motor.objetos.Count(o => o.name == "Moeda(Clone)"));
     }
 
     [Fact]
@@ -32,6 +37,11 @@ public class MenuTestes : Jogo
         F("espera 0.2", "clica GanharMoedas");
         Assert.Contains("MoedasMenu: 100\n", Tela);
         Assert.Contains("Anúncios: vídeo\n", Tela);
+
+        // After a return to the menu only the new scene's AdMob answers the shared video.
+        var antigo = Ativos("MoedasMenu")[0].GetComponent<Text>();
+        Assert.Contains("MoedasMenu: 200\n", F("clica Iniciar", "clica Pausar", "clica Menu", "espera 0.1", "clica GanharMoedas"));
+        Assert.Equal("100", antigo.text);
     }
 
     [Fact]

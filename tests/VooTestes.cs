@@ -20,6 +20,7 @@ public class VooTestes : Jogo
         float z = Aviao.transform.position.z;
         Assert.InRange(z, 115, 125);
         Assert.InRange(Camera.main.transform.position.z, z - 30, z);
+        Assert.Equal(0.01f, Shader.GetGlobalFloat(Shader.PropertyToID("_CurveStrength")));
     }
 
     [Fact]
@@ -51,7 +52,10 @@ public class VooTestes : Jogo
     [Fact]
     public void Geradores_trazem_objetos_a_frente_e_reciclam_o_pool()
     {
-        F("espera 0.2", "clica Iniciar", "tecla I", "espera 9");
+        // Room left under quantidadeMaxima: the pool is still built once and then only recycled.
+        F("espera 0.2");
+        Ativos("Gerador(Clone)")[0].GetComponent<ObjectGeneratorOtimizado>().quantidadeMaxima = 10;
+        F("clica Iniciar", "tecla I", "espera 9");
         float z = Aviao.transform.position.z;
         foreach (var nomes in new[] { "Moeda Ima", "PegarMissil", "Obstaculo Inimigo Helicoptero Balao" })
             Assert.Contains(Motor.objetos, o => nomes.Contains(o.name.Replace("(Clone)", "")) && o.activeInHierarchy && o.transform.position.z > z);

@@ -1,7 +1,8 @@
 // Stand-in for the mobile ads SDK (GoogleMobileAds.Api), which can't be had here: no network and no
 // ids checked. An ad is loaded as soon as it is asked for; Show prints that it was shown, unloads
-// it and raises the events of a viewer who watched it to the end. exibidos keeps what was shown,
-// for the host's screen.
+// it and raises the events of a viewer who watched it to the end (or, for a video whose
+// assistidoAteOFim is false, of one who closed it before the reward). exibidos keeps what was
+// shown, for the host's screen.
 using System;
 using System.Collections.Generic;
 
@@ -52,6 +53,12 @@ namespace GoogleMobileAds.Api
             MobileAds.Exibir("intersticial");
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
+
+        public void Destroy()
+        {
+            carregado = false;
+            OnAdClosed = null;
+        }
     }
 
     public class RewardBasedVideoAd
@@ -59,6 +66,7 @@ namespace GoogleMobileAds.Api
         bool carregado;
 
         public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+        public bool assistidoAteOFim = true;
 
         public event EventHandler<Reward> OnAdRewarded;
         public event EventHandler<EventArgs> OnAdClosed;
@@ -71,7 +79,7 @@ namespace GoogleMobileAds.Api
             if (!carregado) return;
             carregado = false;
             MobileAds.Exibir("vídeo");
-            OnAdRewarded?.Invoke(this, new Reward());
+            if (assistidoAteOFim) OnAdRewarded?.Invoke(this, new Reward());
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }

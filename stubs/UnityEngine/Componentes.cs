@@ -86,6 +86,7 @@ namespace UnityEngine
 
         public static int PropertyToID(string name) => ids.TryGetValue(name, out int id) ? id : ids[name] = ids.Count + 1;
         public static void SetGlobalFloat(int nameID, float value) => globais[nameID] = value;
+        public static float GetGlobalFloat(int nameID) => globais[nameID];
     }
 
     public class HeaderAttribute : Attribute

@@ -1,6 +1,7 @@
 // Stand-in for the game engine (UnityEngine), which can't be had here: the frame loop that calls the
-// scripts' messages by name, with cloning, deferred destroys, coroutines, a box-trigger physics
-// step, visibility to the main camera and scene loading. Only as far as the game's scripts need it.
+// scripts' messages by name, with cloning, deferred destroys (and OnDestroy), coroutines, a
+// box-trigger physics step, visibility to the main camera and scene loading. Only as far as the
+// game's scripts need it.
 // The host calls Quadro() to run one frame and reads objetos to show the scene.
 using System;
 using System.Collections;
@@ -205,8 +206,11 @@ namespace UnityEngine
             objetos.RemoveAll(x => x.destruido);
         }
 
+        /// <summary>OnDestroy, once, on the behaviours that were awake.</summary>
         static void Marcar(GameObject o)
         {
+            if (o.destruido) return;
+            foreach (var b in o.componentes.OfType<MonoBehaviour>().Where(b => b.acordado).ToArray()) Chamar(b, "OnDestroy");
             o.destruido = true;
             o.componentes.ForEach(c => c.destruido = true);
             o.transform.filhos.ForEach(f => Marcar(f.gameObject));
