@@ -72,8 +72,8 @@ public class ObjectGeneratorMenuOtimizado : MonoBehaviour
 
         yield return new WaitForSeconds(intervaloTempo);
 
-        // The pool is built only while its length is below quantidade. A rebuild would replace the
-        // array, so objects from an earlier array would no longer be reactivated here.
+        // The pool is built only while its length is below quantidade, so after it is built no
+        // further rebuild happens.
         if(objetosInstanciados.Length < quantidade)
         {
             objetosInstanciados = new GameObject[quantidade];
