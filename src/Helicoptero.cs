@@ -39,7 +39,7 @@ public class Helicoptero : MonoBehaviour
         Vector3 pos = new Vector3(transform.position.x + amplitude_x, transform.position.y, transform.position.z);
         // Eases toward a point rangePosition to the side; e.g. speed 10 with a 0.02 s step covers
         // 4% of that gap per step.
-        transform.position = Vector3.Lerp(transform.position, pos, (float)speed * Time.deltaTime / 5);
+        transform.position = Vector3.Lerp(transform.position, pos, speed * Time.deltaTime / 5);
 
         
         // Measured from the previous step. On the first step lastPos is zero, so the value can
@@ -54,11 +54,11 @@ public class Helicoptero : MonoBehaviour
 
         // E.g. speed 10 with a 0.02 s step gives a factor of 1, which Lerp clamps, so the rotation
         // snaps.
-        transform.localRotation = Quaternion.Lerp(transform.rotation,rotateLook, (float)speed * Time.deltaTime*5);
+        transform.localRotation = Quaternion.Lerp(transform.rotation,rotateLook, speed * Time.deltaTime*5);
 
         // The rotors turn a fixed angle per step, scaled by speed but not by time.
-        rotorPrimario.transform.Rotate(Vector3.forward * (float)speed * 2);
-        rotorSecundario.transform.Rotate(Vector3.right * (float)speed * 2);
+        rotorPrimario.transform.Rotate(Vector3.forward * speed * 2);
+        rotorSecundario.transform.Rotate(Vector3.right * speed * 2);
 
         lastPos = transform.position;
 
