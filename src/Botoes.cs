@@ -97,7 +97,7 @@ public class Botoes : MonoBehaviour
                     {
                         tempoMenuCrash -= Time.deltaTime;
                         // "F0" rounds to whole seconds, so 9.6 shows as "10".
-                        contagemRegressivaTexto.text = (tempoMenuCrash).ToString("F0");
+                        contagemRegressivaTexto.text = tempoMenuCrash.ToString("F0");
                     }
 
                     else

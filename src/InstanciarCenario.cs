@@ -84,8 +84,8 @@ public class InstanciarCenario : MonoBehaviour
 
         
         // The generator starts one tile length ahead of this object.
-        generatorEscolhido = (Instantiate(generators[idCenario], new Vector3(transform.position.x, transform.position.y, transform.position.z + distancia[idCenario]), Quaternion.identity));
-        backgroundEscolhido = (Instantiate(background[idCenario]));
+        generatorEscolhido = Instantiate(generators[idCenario], new Vector3(transform.position.x, transform.position.y, transform.position.z + distancia[idCenario]), Quaternion.identity);
+        backgroundEscolhido = Instantiate(background[idCenario]);
 
         RenderSettings.skybox = Skybox[idCenario];
         RenderSettings.fog = true;
@@ -126,7 +126,7 @@ public class InstanciarCenario : MonoBehaviour
             valorTXT.text = "Comprar por " + Valor[idCenario].ToString();
         }
 
-        NomeTXT.text = (Nome[idCenario]).ToString();
+        NomeTXT.text = Nome[idCenario];
     }
 
     

@@ -82,7 +82,7 @@ public class InstanciarPlayerMenu : MonoBehaviour
             proximoBTN.SetActive(false);
         }
 
-        NomeTXT.text = Nome[idAviao].ToString();
+        NomeTXT.text = Nome[idAviao];
 
 
         if(Comprado[idAviao])
