@@ -32,7 +32,7 @@ public class AdMob : MonoBehaviour {
 
 
         this.rewardBasedVideo = RewardBasedVideoAd.Instance;
-        this.RequestRewaerdVideo();
+        this.RequestRewardVideo();
 
 
     }
@@ -50,7 +50,7 @@ public class AdMob : MonoBehaviour {
     }
 
 
-    private void RequestRewaerdVideo() {
+    private void RequestRewardVideo() {
         // Removing before adding keeps one subscription per handler, because the rewarded ad
         // object is a shared instance and this method runs again after every close.
         this.rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
@@ -99,8 +99,6 @@ public class AdMob : MonoBehaviour {
 
         if (ganharMoedasvideo)
         {
-            string type = args.Type;
-            double amount = args.Amount;
             // Only the stored total changes here. Eventos.totalCoins and the menu text are read
             // back from PlayerPrefs when the video closes.
             PlayerPrefs.SetInt("Moedas", Eventos.totalCoins + 100);
@@ -128,7 +126,7 @@ public class AdMob : MonoBehaviour {
         ressucitar = false;
 
         // Loads the next video so ShowVideo has one ready.
-        this.RequestRewaerdVideo();
+        this.RequestRewardVideo();
     }
 
 
