@@ -40,19 +40,19 @@ public class InstantiateObjects : MonoBehaviour
         if(!Eventos.inGame)
         {
             // The strings must match the coroutine method names exactly.
-            StartCoroutine("RamdonPosition");
+            StartCoroutine("RandomPosition");
             StartCoroutine("Instanciar");
         }
 
     }
 
-    IEnumerator RamdonPosition()
+    IEnumerator RandomPosition()
     {
         yield return new WaitForSeconds(intervalTimePosition);
         // x and y come from separately drawn entries, so a position can mix the x of one entry
         // with the y of another.
         transform.localPosition = new Vector3(StartPos.x + position[Random.Range(0, position.Length)].x, StartPos.y + position[Random.Range(0, position.Length)].y, StartPos.z);
-        StopCoroutine("RamdonPosition");
+        StopCoroutine("RandomPosition");
     }
 
     IEnumerator Instanciar()

@@ -45,12 +45,12 @@ public class ObjectGenerator : MonoBehaviour
 
             // Both coroutines are started again on every frame of play, so many run at once, each
             // firing after its own delay.
-            StartCoroutine("RamdonPosition");
+            StartCoroutine("RandomPosition");
             StartCoroutine("Instanciar");
         }
     }
 
-    IEnumerator RamdonPosition()
+    IEnumerator RandomPosition()
     {
         yield return new WaitForSeconds(intervalTimePosition);
 
@@ -58,7 +58,7 @@ public class ObjectGenerator : MonoBehaviour
         // one entry with the y of another.
         transform.localPosition = new Vector3(position[Random.Range(0, position.Length)].x, position[Random.Range(0, position.Length)].y, transform.position.z);
 
-        StopCoroutine("RamdonPosition");
+        StopCoroutine("RandomPosition");
     }
 
     IEnumerator Instanciar()

@@ -47,7 +47,7 @@ public class ObjectRandomGenerator : MonoBehaviour
         {
             transform.position = new Vector3(transform.position.x, transform.position.y, targetPosition.position.z + initialPos.z);
 
-            StartCoroutine("RamdonPosition");
+            StartCoroutine("RandomPosition");
             StartCoroutine("Instanciar");
 
             // Size and prefab are re-rolled only while Quantidade is at or under quantidadeLimite.
@@ -61,13 +61,13 @@ public class ObjectRandomGenerator : MonoBehaviour
         }
     }
 
-    IEnumerator RamdonPosition()
+    IEnumerator RandomPosition()
     {
         yield return new WaitForSeconds(intervalTimePosition);
 
         transform.localPosition = new Vector3(position[Random.Range(0, position.Length)].x, position[Random.Range(0, position.Length)].y, transform.position.z);
 
-        StopCoroutine("RamdonPosition");
+        StopCoroutine("RandomPosition");
     }
 
     IEnumerator Instanciar()
