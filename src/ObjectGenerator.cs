@@ -67,12 +67,12 @@ public class ObjectGenerator : MonoBehaviour
 
         for (int i = 0; i < Quantidade; i++)
         {
-            GameObject a = Instantiate(instancia);
+            GameObject instance = Instantiate(instancia);
 
             // Copies are spaced interDistance apart along z. With 10, the third copy sits 20 ahead
             // of the first.
-            a.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + (i * interDistance));
-            a.transform.rotation = transform.rotation;
+            instance.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + (i * interDistance));
+            instance.transform.rotation = transform.rotation;
         }
 
         StopCoroutine("Instanciar");

@@ -76,12 +76,12 @@ public class ObjectRandomGenerator : MonoBehaviour
 
         for (int i = 0; i < Quantidade; i++)
         {
-            GameObject a = Instantiate(instancia[instanciaIndex]);
+            GameObject instance = Instantiate(instancia[instanciaIndex]);
 
             // Each copy draws its own x and y from position, so copies in one batch can sit in
             // different lanes.
-            a.transform.position = new Vector3(position[Random.Range(0, position.Length)].x, position[Random.Range(0, position.Length)].y, transform.position.z + (i * interDistance));
-            a.transform.rotation = transform.rotation;
+            instance.transform.position = new Vector3(position[Random.Range(0, position.Length)].x, position[Random.Range(0, position.Length)].y, transform.position.z + (i * interDistance));
+            instance.transform.rotation = transform.rotation;
         }
 
         StopCoroutine("Instanciar");
