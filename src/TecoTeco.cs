@@ -275,13 +275,13 @@ public class TecoTeco : MonoBehaviour {
     /// </summary>
     void ChangeHorizontal(int HorizontalPosition)
     {
-        int currentHorizontal2 = currentHorizontal + HorizontalPosition;
-        if (currentHorizontal2 < -moveHorizontal || currentHorizontal2 > moveHorizontal)
+        int nextHorizontal = currentHorizontal + HorizontalPosition;
+        if (nextHorizontal < -moveHorizontal || nextHorizontal > moveHorizontal)
         {
             return;
         }
 
-        currentHorizontal = currentHorizontal2;
+        currentHorizontal = nextHorizontal;
         targetHorizontalPosition = new Vector3(currentHorizontal, 0, 0);
         // Restarts the ease so each lane change starts gently.
         easyInOut = 0f;
@@ -290,13 +290,13 @@ public class TecoTeco : MonoBehaviour {
     void ChangeVertical(int VerticalPosition)
     {
         // Same three-position rule on the vertical axis, using moveVertical.
-        int currentVertical2 = currentVertical + VerticalPosition;
-        if (currentVertical2 < -moveVertical || currentVertical2 > moveVertical)
+        int nextVertical = currentVertical + VerticalPosition;
+        if (nextVertical < -moveVertical || nextVertical > moveVertical)
         {
             return;
         }
 
-        currentVertical = currentVertical2;
+        currentVertical = nextVertical;
         targetVerticalPosition = new Vector3(0, currentVertical, 0);
         easyInOut = 0f;
     }
