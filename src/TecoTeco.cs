@@ -156,7 +156,7 @@ public class TecoTeco : MonoBehaviour {
             somCrash.Play();
             Eventos.crashed = crash;
             GameObject efeito = Instantiate(fireEffect, transform.position, transform.rotation);
-            efeito.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+            efeito.GetComponent<Rigidbody>().velocity = Vector3.zero;
             aviao.SetActive(false);
             efeito.transform.SetParent(transform);
             firing = true;
